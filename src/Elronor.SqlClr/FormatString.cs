@@ -58,7 +58,7 @@ namespace Elronor.SqlClr
             return SqlString.Null;
         }
 
-        private static object[] SqlTypeToNetType(params object[] sqlValue)
+        internal static object[] SqlTypeToNetType(params object[] sqlValue)
         {
             return Array.ConvertAll(sqlValue, ConvertSqlTypeToNetType);
         }

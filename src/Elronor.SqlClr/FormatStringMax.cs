@@ -12,7 +12,7 @@ namespace Elronor.SqlClr
         {
             if (!format.IsNull)
             {
-                return string.Format(format.Value, arg0);
+                return string.Format(format.Value, FormatString.SqlTypeToNetType(arg0));
             }
             return SqlString.Null;
         }
@@ -24,7 +24,7 @@ namespace Elronor.SqlClr
         {
             if (!format.IsNull)
             {
-                return string.Format(format.Value, arg0, arg1);
+                return string.Format(format.Value, FormatString.SqlTypeToNetType(arg0, arg1));
             }
             return SqlString.Null;
         }
@@ -36,7 +36,7 @@ namespace Elronor.SqlClr
         {
             if (!format.IsNull)
             {
-                return string.Format(format.Value, arg0, arg1, arg2);
+                return string.Format(format.Value, FormatString.SqlTypeToNetType(arg0, arg1, arg2));
             }
             return SqlString.Null;
         }
@@ -50,7 +50,7 @@ namespace Elronor.SqlClr
             if (!format.IsNull)
             {
                 object[] o = {arg0, arg1, arg2, arg3};
-                return string.Format(format.Value, o);
+                return string.Format(format.Value, FormatString.SqlTypeToNetType(o));
             }
             return SqlString.Null;
         }

@@ -22,7 +22,7 @@ namespace Elronor.SqlClr
             Assert.Equal("True 0.5 2.00 12/11", FormatString.FormatString3("{0} {1} {2:F2} {3:MM/dd}", SqlBoolean.True, new SqlDouble(0.5), new SqlMoney(2m), day).Value);
         }
 
-        // nvarchar(max) values are placed in order.
+        // nvarchar(max) values are placed in order, a NULL value as empty.
         [Fact]
         public void FormatStringMaxPlacesStringsInOrder()
         {
@@ -31,6 +31,7 @@ namespace Elronor.SqlClr
             Assert.Equal("b,a", FormatStringMax.FormatStringMax1("{1},{0}", a, b).Value);
             Assert.Equal("cab", FormatStringMax.FormatStringMax2("{2}{0}{1}", a, b, c).Value);
             Assert.Equal("dcba", FormatStringMax.FormatStringMax3("{3}{2}{1}{0}", a, b, c, d).Value);
+            Assert.Equal("[]", FormatStringMax.FormatStringMax0("[{0}]", SqlString.Null).Value);
         }
 
         // A NULL format gives SQL NULL in every function.

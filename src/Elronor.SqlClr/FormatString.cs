@@ -65,8 +65,8 @@ namespace Elronor.SqlClr
 
         private static object ConvertSqlTypeToNetType(object sqlValue)
         {
-            var sqlEls = sqlValue as INullable;
-            if (sqlEls == null || sqlEls.IsNull) return null;
+            var nullable = sqlValue as INullable;
+            if (nullable == null || nullable.IsNull) return null;
 
             if (sqlValue is SqlString) return ((SqlString)sqlValue).Value;
             if (sqlValue is SqlInt16) return ((SqlInt16)sqlValue).Value;

@@ -49,8 +49,7 @@ namespace Elronor.SqlClr
         {
             if (!format.IsNull)
             {
-                object[] o = {arg0, arg1, arg2, arg3};
-                return string.Format(format.Value, FormatString.SqlTypeToNetType(o));
+                return string.Format(format.Value, FormatString.SqlTypeToNetType(arg0, arg1, arg2, arg3));
             }
             return SqlString.Null;
         }
